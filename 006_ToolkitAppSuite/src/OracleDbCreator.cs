@@ -1,0 +1,16 @@
+namespace Toolkit.AppSuite
+{
+	using System.Windows;
+	using VALDETEC.Toolkit.Utility;
+
+	internal class OracleDbCreator : DatabaseCreator
+	{
+		/// <summary>
+		/// Does nothing and always reports success.
+		/// </summary>
+		public override bool CreateDb(AppSuiteData data)
+		{
+			return true;
+		}
+	}
+}

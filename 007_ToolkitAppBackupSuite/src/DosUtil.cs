@@ -1,0 +1,27 @@
+using System.Diagnostics;
+
+namespace Toolkit.AppBackupSuite
+{
+	class DosUtil
+	{
+		/// <summary>
+		/// Runs the text through a hidden cmd shell and returns without waiting, so the command may
+		/// still be running when the caller continues.
+		/// </summary>
+		public static void Command(string str)
+		{
+			Process process = new Process();
+			process.StartInfo.FileName = "cmd ";
+			process.StartInfo.UseShellExecute = false;
+			process.StartInfo.RedirectStandardInput = true;
+			process.StartInfo.RedirectStandardOutput = true;
+			process.StartInfo.RedirectStandardError = true;
+			process.StartInfo.CreateNoWindow = true;
+			process.Start();
+			process.StandardInput.WriteLine(str);
+			// Sending exit lets the shell end once the command finishes instead of waiting for
+			// more input.
+			process.StandardInput.WriteLine("exit ");
+		}
+	}
+}
