@@ -62,6 +62,7 @@ namespace Toolkit.WebtestSuite
         /// 判断是否满足测试的条件
         /// </summary>
         /// <returns>是否满足测试条件</returns>
+        [Action]
         private bool CanDoWebTest()
         {
             // The test command needs both Url and Method; PostData may be empty.
