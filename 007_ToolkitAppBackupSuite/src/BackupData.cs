@@ -6,9 +6,9 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using Toolkit.Suite.Utility;
-using VALDETEC.Toolkit.Sys;
-using VALDETEC.Toolkit.Utility;
-using VALDETEC.Toolkit.Xml;
+using YJC.Toolkit.Sys;
+using YJC.Toolkit.Utility;
+using YJC.Toolkit.Xml;
 
 namespace Toolkit.AppBackupSuite
 {
@@ -175,8 +175,8 @@ namespace Toolkit.AppBackupSuite
                 "ZipFileBat",
                 new
                 {
-                    SolutionPath=fSolutionPath,
-                    Disk=path
+                    slnPath=fSolutionPath,
+                    driver=path
                 } as dynamic,
                Path.Combine(localPath,"00ZipFile.bat"),
                 ProjectItem.T4_NAMESPACE,

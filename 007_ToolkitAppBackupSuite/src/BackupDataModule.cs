@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using VALDETEC.Toolkit.Sys;
-using VALDETEC.Toolkit.Data;
+using YJC.Toolkit.Sys;
+using YJC.Toolkit.Data;
 
 namespace Toolkit.AppBackupSuite
 {
@@ -42,7 +42,7 @@ namespace Toolkit.AppBackupSuite
 		{
 			// Create is enabled only when both folders are non-empty and at least one project is
 			// ticked.
-			return VALDETEC.Toolkit.Utility.StringUtil.IsNotEmpty(fBackupData.TempPath, fBackupData.SolutionPath)
+			return YJC.Toolkit.Utility.StringUtil.IsNotEmpty(fBackupData.TempPath, fBackupData.SolutionPath)
 				&& fBackupData.BackupProjects.Any(item => item.IsChecked);
 		}
 		

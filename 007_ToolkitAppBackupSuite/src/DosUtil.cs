@@ -5,8 +5,8 @@ namespace Toolkit.AppBackupSuite
 	class DosUtil
 	{
 		/// <summary>
-		/// Runs the text through a hidden cmd shell and returns without waiting, so the command may
-		/// still be running when the caller continues.
+		/// Runs the text through a hidden cmd shell and waits for it, so the caller can rely on what
+		/// the command did.
 		/// </summary>
 		public static void Command(string str)
 		{
@@ -22,6 +22,7 @@ namespace Toolkit.AppBackupSuite
 			// Sending exit lets the shell end once the command finishes instead of waiting for
 			// more input.
 			process.StandardInput.WriteLine("exit ");
+			process.WaitForExit();
 		}
 	}
 }

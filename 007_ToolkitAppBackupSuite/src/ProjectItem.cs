@@ -2,8 +2,8 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using Toolkit.Suite.Utility;
-using VALDETEC.Toolkit.Data;
-using VALDETEC.Toolkit.Utility;
+using YJC.Toolkit.Data;
+using YJC.Toolkit.Utility;
 
 namespace Toolkit.AppBackupSuite
 {

@@ -6,7 +6,7 @@ namespace Toolkit.AppBackupSuite.T4
     
     #line 1 "C:\_Project_\_SolutionTemplate_\AppBackupSuite\AppBackupSuite.HostApp.WpfApp\z2\bat\NantFile.tt"
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
-    public class NantFile : NantFileBase
+    public class NantFile : BatFileBase
     {
 #line hidden
         /// <summary>

@@ -6,7 +6,7 @@ namespace Toolkit.AppBackupSuite.T4
     
     #line 1 "C:\_Project_\_SolutionTemplate_\AppBackupSuite\AppBackupSuite.HostApp.WpfApp\z2\bat\UnZipBat.tt"
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
-    public class UnZipBat : UnZipBatBase
+    public class UnZipBat : BatFileBase
     {
 #line hidden
         /// <summary>

@@ -2,7 +2,6 @@ using System.IO;
 using System.Runtime.Serialization.Json;
 using YJC.Toolkit.Data;
 using Toolkit.Suite.Utility;
-using YJC.Toolkit.Model;
 using System.Xml.Serialization;
 using YJC.Toolkit.Sys;
 using Toolkit.AppBackupSuite.T4;
@@ -11,7 +10,6 @@ namespace Toolkit.AppBackupSuite.T4
 {
     using YJC.Toolkit.Data;
     using Toolkit.Suite.Utility;
-    using YJC.Toolkit.Model;
     using T4 = Toolkit.AppBackupSuite.T4;
     
     /// <summary>
@@ -20,7 +18,7 @@ namespace Toolkit.AppBackupSuite.T4
     
     #line 1 "UnZipBuild.tt"
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
-    public class UnZipBuild : UnZipBuildBase
+    public class UnZipBuild : BatFileBase
     {
 #line hidden
         /// <summary>

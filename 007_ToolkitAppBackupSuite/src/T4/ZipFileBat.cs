@@ -6,7 +6,7 @@ namespace Toolkit.AppBackupSuite.T4
     
     #line 1 "C:\_Project_\_SolutionTemplate_\AppBackupSuite\AppBackupSuite.HostApp.WpfApp\z2\bat\ZipFileBat.tt"
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "10.0.0.0")]
-    public class ZipFileBat : ZipFileBatBase
+    public class ZipFileBat : BatFileBase
     {
 #line hidden
         /// <summary>
