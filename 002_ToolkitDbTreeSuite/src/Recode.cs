@@ -19,8 +19,8 @@ namespace Toolkit.DbTreeSuite
             fIsLeaf = data.Leaf;
             fLayer = data.Layer;
             fContext = DbContextConfig.Create("SQL Server", "SQL Server", data.ConnectionString).CreateDbContext();
-            // The four tree columns are joined with commas and passed as the ignored field list
-            // when the table scheme is built.
+            // The four tree columns are joined with commas and passed as the field list the table
+            // scheme reads and writes.
             string ignoreField = string.Format("{0},{1},{2},{3}", fId, fParentId, fIsLeaf, fLayer);
             fScheme = DataSetUtil.CreateTableScheme(fTableName, fId, ignoreField, fContext);            
         }
