@@ -2,7 +2,7 @@ namespace Toolkit.AppSuite
 {
 	using System;
 	using System.Windows;
-	using VALDETEC.Toolkit.Utility;
+	using YJC.Toolkit.Utility;
 
 	/// <summary>
 	/// 生成操作 Invoke Type: SyncUI.

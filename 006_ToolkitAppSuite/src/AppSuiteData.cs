@@ -3,8 +3,8 @@ namespace Toolkit.AppSuite
 	using System.ComponentModel;
 	using System.IO;
 	using Toolkit.Suite;
-	using VALDETEC.Toolkit.Sys;
-	using VALDETEC.Toolkit.Utility;
+	using YJC.Toolkit.Sys;
+	using YJC.Toolkit.Utility;
 
 	/// <summary>
 	/// Wraps SuiteSetting so edits from the form write straight through to the shared setting

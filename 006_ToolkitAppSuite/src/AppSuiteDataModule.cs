@@ -3,9 +3,9 @@ namespace Toolkit.AppSuite
 	using System;
 	using System.Xml.Linq;
 	using Toolkit.Suite;
-	using VALDETEC.Toolkit.Data;
-	using VALDETEC.Toolkit.Sys;
-	using VALDETEC.Toolkit.Utility;
+	using YJC.Toolkit.Data;
+	using YJC.Toolkit.Sys;
+	using YJC.Toolkit.Utility;
 
 	/// <summary>
 	/// AppSuite数据模块.

@@ -1,7 +1,7 @@
 namespace Toolkit.AppSuite
 {
 	using System.Windows;
-	using VALDETEC.Toolkit.Utility;
+	using YJC.Toolkit.Utility;
 
 	internal class OracleDbCreator : DatabaseCreator
 	{

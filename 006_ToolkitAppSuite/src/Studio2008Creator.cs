@@ -3,8 +3,8 @@ namespace Toolkit.AppSuite
 	using System.Windows;
 	using Toolkit.AppSuite.T4;
 	using Toolkit.Suite;
-	using VALDETEC.Toolkit.Sys;
-	using VALDETEC.Toolkit.Utility;
+	using YJC.Toolkit.Sys;
+	using YJC.Toolkit.Utility;
 
 	internal class Studio2008Creator : StudioCreator
 	{

@@ -4,9 +4,9 @@ namespace Toolkit.AppSuite
 	using System.IO;
 	using System.Windows;
 	using Toolkit.Suite;
-	using VALDETEC.Toolkit;
-	using VALDETEC.Toolkit.Sys;
-	using VALDETEC.Toolkit.Utility;
+	using YJC.Toolkit;
+	using YJC.Toolkit.Sys;
+	using YJC.Toolkit.Utility;
 
 	internal abstract class StudioCreator
 	{

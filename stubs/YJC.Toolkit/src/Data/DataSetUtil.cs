@@ -91,9 +91,9 @@ namespace YJC.Toolkit.Data
             }
         }
 
-        public static object ExecuteScalar(string sql, DbContext context)
+        public static object ExecuteScalar(string sql, DbContext context, params DbParameter[] parameters)
         {
-            using (DbCommand command = context.CreateCommand(sql, null))
+            using (DbCommand command = context.CreateCommand(sql, parameters))
             {
                 return command.ExecuteScalar();
             }
