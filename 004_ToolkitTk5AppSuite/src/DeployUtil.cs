@@ -125,9 +125,9 @@ namespace Toolkit.Tk5AppSuite
             string[] dirs = Directory.GetDirectories(sourcePath);
             foreach (string dir in dirs)
             {
-                // Takes the text after the last backslash, since GetDirectories returns full
-                // Windows paths.
-                string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                // Takes the folder's own name from the full path GetDirectories returns, whichever
+                // separator the system uses.
+                string name = Path.GetFileName(dir);
                 DeepCopy(dir, Path.Combine(destPath, name));
             }
         }
