@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using Toolkit.AppSuite;
 using Toolkit.Suite;
 using Xunit;
-using YJC.Toolkit.Data;
 
 namespace Toolkit.Tests
 {
@@ -17,7 +16,7 @@ namespace Toolkit.Tests
             data.StudioVer = studio;
             data.BaseSolutionPath = basePath;
             data.SolutionName = name;
-            data.ConnectionString = "Data Source=localhost;Initial Catalog=" + name + ";User ID=sa;Password=";
+            data.ConnectionString = HostRunner.Connection(name);
             return data;
         }
 
@@ -26,18 +25,15 @@ namespace Toolkit.Tests
         {
             string basePath = HostRunner.NewFolder();
             AppSuiteData data = MakeData(basePath, "AppSuiteTk4", ToolkitVersion.Toolkit4, StudioVersion.VsStudio2008);
-            using (DbContext master = DbContextConfig.Create("SQL Server", "SQL Server", data.ConnectionString.Replace("AppSuiteTk4", "master")).CreateDbContext())
-            {
-                DataSetUtil.ExecuteNonQuery("DROP DATABASE IF EXISTS [AppSuiteTk4]", master);
+            HostRunner.Sql("master", "DROP DATABASE IF EXISTS [AppSuiteTk4]");
 
-                ToolkitCreator toolkit = ToolkitCreator.Create(data.ToolkitVer);
-                Assert.True(toolkit.IsFitFor(data.StudioVer));
-                Assert.True(DatabaseCreator.Create(data.DatabaseType).CreateDb(data));
-                Assert.True(toolkit.CreateFiles(data));
-                Assert.True(StudioCreator.Create(data.StudioVer).CreateFiles(data));
+            ToolkitCreator toolkit = ToolkitCreator.Create(data.ToolkitVer);
+            Assert.True(toolkit.IsFitFor(data.StudioVer));
+            Assert.True(DatabaseCreator.Create(data.DatabaseType).CreateDb(data));
+            Assert.True(toolkit.CreateFiles(data));
+            Assert.True(StudioCreator.Create(data.StudioVer).CreateFiles(data));
 
-                Assert.Equal(1L, DataSetUtil.ExecuteScalar("SELECT count(*) FROM master.dbo.sysdatabases WHERE name = N'AppSuiteTk4'", master));
-            }
+            Assert.Equal(1L, HostRunner.Sql("master", "SELECT count(*) FROM master.dbo.sysdatabases WHERE name = N'AppSuiteTk4'"));
             string web = Path.Combine(data.SolutionPath, "Web");
             Assert.True(File.Exists(Path.Combine(web, "Default.aspx")));
             Assert.Equal(data.ConnectionString, XDocument.Load(Path.Combine(web, "Application.xml")).Root

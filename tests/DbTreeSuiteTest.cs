@@ -9,7 +9,7 @@ namespace Toolkit.Tests
 {
     public class DbTreeSuiteTest
     {
-        private const string CONNECTION = "Data Source=localhost;Initial Catalog=DbTreeTest;User ID=sa;Password=;Connect Timeout=30";
+        private static readonly string CONNECTION = HostRunner.Connection("DbTreeTest");
 
         /// <summary>
         /// Two roots with children two levels deep, and a row under a parent that is not in the
@@ -17,18 +17,12 @@ namespace Toolkit.Tests
         /// </summary>
         private static void MakeTable()
         {
-            using (DbContext master = DbContextConfig.Create("SQL Server", "SQL Server", CONNECTION.Replace("DbTreeTest", "master")).CreateDbContext())
-            {
-                DataSetUtil.ExecuteNonQuery("DROP DATABASE IF EXISTS [DbTreeTest]; CREATE DATABASE [DbTreeTest]", master);
-            }
-            using (DbContext context = DbContextConfig.Create("SQL Server", "SQL Server", CONNECTION).CreateDbContext())
-            {
-                DataSetUtil.ExecuteNonQuery("CREATE TABLE [SYS_TREE] ([T_ID] int PRIMARY KEY, [T_PARENT_ID] int, "
-                    + "[T_IS_LEAF] char(1), [T_LAYER] varchar(30), [T_NAME] nvarchar(20)); "
-                    + "INSERT INTO [SYS_TREE] VALUES (1, -1, 'x', 'x', N'根一'), (2, -1, 'x', 'x', N'根二'), "
-                    + "(3, 1, 'x', 'x', N'枝'), (4, 1, 'x', 'x', N'叶'), (5, 3, 'x', 'x', N'叶'), (6, 2, 'x', 'x', N'叶'), "
-                    + "(7, 99, '9', 'kept', N'孤')", context);
-            }
+            HostRunner.NewDatabase("DbTreeTest");
+            HostRunner.Sql("DbTreeTest", "CREATE TABLE [SYS_TREE] ([T_ID] int PRIMARY KEY, [T_PARENT_ID] int, "
+                + "[T_IS_LEAF] char(1), [T_LAYER] varchar(30), [T_NAME] nvarchar(20)); "
+                + "INSERT INTO [SYS_TREE] VALUES (1, -1, 'x', 'x', N'根一'), (2, -1, 'x', 'x', N'根二'), "
+                + "(3, 1, 'x', 'x', N'枝'), (4, 1, 'x', 'x', N'叶'), (5, 3, 'x', 'x', N'叶'), (6, 2, 'x', 'x', N'叶'), "
+                + "(7, 99, '9', 'kept', N'孤')");
         }
 
         private static DbTreeSuiteData MakeData()

@@ -1,5 +1,6 @@
 using System.IO;
 using Xunit;
+using YJC.Toolkit.Data;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -16,6 +17,30 @@ namespace Toolkit.Tests
             int code = ToolkitHost.Program.Run(args, output);
             Assert.True(code == expectedCode, string.Format("exit code {0}: {1}", code, output));
             return output.ToString();
+        }
+
+        /// <summary>
+        /// A connection string to the catalog on the SQL Server stand-in.
+        /// </summary>
+        public static string Connection(string catalog)
+        {
+            return "Data Source=localhost;Initial Catalog=" + catalog + ";User ID=sa;Password=";
+        }
+
+        /// <summary>
+        /// Runs the SQL in the catalog and returns its first value.
+        /// </summary>
+        public static object Sql(string catalog, string sql)
+        {
+            using (DbContext context = DbContextConfig.Create("SQL Server", "SQL Server", Connection(catalog)).CreateDbContext())
+            {
+                return DataSetUtil.ExecuteScalar(sql, context);
+            }
+        }
+
+        public static void NewDatabase(string catalog)
+        {
+            Sql("master", string.Format("DROP DATABASE IF EXISTS [{0}]; CREATE DATABASE [{0}]", catalog));
         }
 
         public static string NewFolder()
