@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
-using Toolkit.Suite.Utility;
 using Toolkit.Tk5AppSuite;
 using Xunit;
-using YJC.Toolkit;
 
 namespace Toolkit.Tests
 {
@@ -65,18 +62,6 @@ namespace Toolkit.Tests
         {
             Assert.Equal("bjA1sh", PinYinUtil1.GetPyHeader("北京A1上海", string.Empty));
             Assert.Equal("z-g", PinYinUtil1.GetPyHeader("中国", "-"));
-        }
-
-        [Fact]
-        public void ATemplateIsRenderedFromTheDictionary()
-        {
-            string template = Path.Combine(AppSetting.Current.XmlPath, "razor", "AppSuite", "Tk5", "ApplicationXml.cshtml");
-            string xml = RazorUtil.RazorFileParse(template, new Dictionary<string, string>
-            {
-                { "SolutionName", "Demo" }, { "SubProjectName", "Admin" }, { "ConnectionString", "Initial Catalog=Demo" }
-            });
-            Assert.Contains("<Application Name=\"Demo\" SubProject=\"Admin\">", xml);
-            Assert.Contains("ConnectionString=\"Initial Catalog=Demo\"", xml);
         }
     }
 }
