@@ -58,6 +58,19 @@ namespace Toolkit.Tests
         }
 
         [Fact]
+        public void AnEditedCatalogIsKeptOnRenameAndAnUnfinishedStringStillOpens()
+        {
+            HostRunner.Run(0, "Tk5AppSuite", "SolutionName=Delta", "ConnectionString=" + HostRunner.Connection("Delta"), "SubProjectName=Web");
+            Assert.Contains("Initial Catalog=Custom;", HostRunner.Run(0, "Tk5AppSuite", "ConnectionString=" + HostRunner.Connection("Custom"), "SolutionName=Epsilon"));
+
+            HostRunner.Run(0, "Tk5AppSuite", "ConnectionString=" + HostRunner.Connection("Epsilon"));
+            Assert.Contains("Initial Catalog=Zeta;", HostRunner.Run(0, "Tk5AppSuite", "SubProjectName=Admin", "SolutionName=Zeta"));
+
+            HostRunner.Run(0, "Tk5AppSuite", "ConnectionString=Data Source", "SolutionName=Eta");
+            Assert.Contains("ConnectionString (数据库连接串): Data Source" + Environment.NewLine, HostRunner.Run(0, "Tk5AppSuite"));
+        }
+
+        [Fact]
         public void InitialsOfMixedText()
         {
             Assert.Equal("bjA1sh", PinYinUtil1.GetPyHeader("北京A1上海", string.Empty));

@@ -92,9 +92,6 @@ namespace Toolkit.Tk5AppSuite
 			{
 				if (fSubProjectName != value) {
 					fSubProjectName = value;
-					// Any edit of the sub-project name turns auto-update off for the rest of this
-					// instance's life; nothing here turns it back on.
-					AutoUpdateConnectionStr = false;
 					OnPropertyChanged("SubProjectName");
 					OnPropertyChanged("SolutionPath");
 				}
@@ -114,6 +111,9 @@ namespace Toolkit.Tk5AppSuite
 				if (fConnectionString != value)
 				{
 					fConnectionString = value;
+					// An edited catalog that differs from the solution name is kept; auto-update
+					// resumes once it matches again.
+					AutoUpdateConnectionStr = CanAutoUpdateConnectionString();
 					OnPropertyChanged("ConnectionString");
 				}
 			}
@@ -213,8 +213,16 @@ namespace Toolkit.Tk5AppSuite
 			// set freely.
 			if (string.IsNullOrEmpty(fConnectionString))
 				return true;
-			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(fConnectionString);
-			return builder.InitialCatalog == fSolutionName;
+			try
+			{
+				SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(fConnectionString);
+				return builder.InitialCatalog == fSolutionName;
+			}
+			catch (ArgumentException)
+			{
+				// A string not in key=value form, e.g. one still being typed, is left as it is.
+				return false;
+			}
 		}
 
 		private void UpdateConnectionString()

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Data.SqlClient;
 using YJC.Toolkit;
 using YJC.Toolkit.Sys;
 using System.IO.Compression;
@@ -34,6 +35,9 @@ namespace Toolkit.Tk5AppSuite
                     // GetFullPath collapses "." and ".." segments, so every destination is an
                     // absolute, normalized path.
                     string destinationPath = Path.GetFullPath(Path.Combine(destinationDirectoryName, entry.FullName));
+                    // An entry that would land outside the folder is refused.
+                    if (!destinationPath.StartsWith(destinationDirectoryName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                        throw new IOException("Extracting the entry " + entry.FullName + " would write outside " + destinationDirectoryName);
 
                     // An entry whose name ends with a separator gives an empty file name; such
                     // entries only create a folder.
@@ -84,26 +88,35 @@ namespace Toolkit.Tk5AppSuite
             string ver = "SQL Server2005";
             DbContextConfig cfg = DbContextConfig.Create(ver, dbType, ConnectionString);
             DbContext context = cfg.CreateDbContext();
-            // The database may not exist yet, so the check and create run over a connection to
-            // master built from the same string.
-            DbContextConfig cfg1 = DbContextConfig.Create(ver, dbType, ConnectionString.Replace(context.DbConnection.Database, "master"));
-
-            using (DbContext context1 = cfg1.CreateDbContext())
+            try
             {
-                string dbName = context.DbConnection.Database ?? string.Empty;
-                // Single quotes are doubled so the name stays one N'' literal.
-                string select = string.Format(ObjectUtil.SysCulture, "SELECT count(*) FROM master.dbo.sysdatabases WHERE name = N'{0}'", dbName.Replace("'", "''"));
-                // Closing brackets are doubled so the name stays one [] identifier.
-                string create = string.Format(ObjectUtil.SysCulture, "CREATE DATABASE [{0}]", dbName.Replace("]", "]]"));
+                // The database may not exist yet, so the check and create run over a connection to
+                // master built from the same string, with only its catalog changed.
+                SqlConnectionStringBuilder master = new SqlConnectionStringBuilder(ConnectionString) { InitialCatalog = "master" };
+                DbContextConfig cfg1 = DbContextConfig.Create(ver, dbType, master.ConnectionString);
 
-                if (DataSetUtil.ExecuteScalar(select, context1).Value<int>() == 0)
+                using (DbContext context1 = cfg1.CreateDbContext())
                 {
-                    DataSetUtil.ExecuteNonQuery(create  , context1);
+                    string dbName = context.DbConnection.Database ?? string.Empty;
+                    // Single quotes are doubled so the name stays one N'' literal.
+                    string select = string.Format(ObjectUtil.SysCulture, "SELECT count(*) FROM master.dbo.sysdatabases WHERE name = N'{0}'", dbName.Replace("'", "''"));
+                    // Closing brackets are doubled so the name stays one [] identifier.
+                    string create = string.Format(ObjectUtil.SysCulture, "CREATE DATABASE [{0}]", dbName.Replace("]", "]]"));
+
+                    if (DataSetUtil.ExecuteScalar(select, context1).Value<int>() == 0)
+                    {
+                        DataSetUtil.ExecuteNonQuery(create  , context1);
+                    }
                 }
             }
+            catch
+            {
+                context.Dispose();
+                throw;
+            }
          
-            // The first context is disposed only after the database exists; tables go in before
-            // stored procedures.
+            // The first context is disposed once the database exists, or above when that fails;
+            // tables go in before stored procedures.
             using (context)
             {
                 DataSetUtil.ExecuteNonQuery(DataString.DataTable, context);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 
@@ -20,6 +21,10 @@ namespace Toolkit.Suite.Utility
                 foreach (ZipArchiveEntry entry in archive.Entries)
                 {
                     string target = Path.GetFullPath(Path.Combine(root, entry.FullName));
+                    if (!target.StartsWith(root.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                    {
+                        throw new IOException("Extracting the entry " + entry.FullName + " would write outside " + root);
+                    }
                     if (entry.Name.Length == 0)
                     {
                         Directory.CreateDirectory(target);
