@@ -31,12 +31,13 @@ namespace ToolKit.NantSuite
             // The bin folder added below is only correct if the archive holds a top-level nant
             // folder.
             Toolkit.Suite.Utility.ZipUtil.UnZipFile(targetPath, GetNewPath());
-            string path = Environment.GetEnvironmentVariable("PATH");
-            // The new entry is appended after the current value with no duplicate check, so each
-            // deploy adds another copy of the bin folder. The search path read here is the
-            // process's merged value, and it is written back as the machine-wide value.
-            string newValue = string.Format("{0};{1}\\nant\\bin", path, targetPath);
-            Environment.SetEnvironmentVariable("PATH", newValue, EnvironmentVariableTarget.Machine);
+            string path = Environment.GetEnvironmentVariable("PATH", EnvironmentVariableTarget.Machine);
+            // The machine-wide value is read and written back, and the bin folder is appended only
+            // when it isn't listed yet, so deploying again adds no second copy.
+            string binPath = string.Format("{0}\\nant\\bin", targetPath);
+            string newValue = string.Format("{0};{1}", path, binPath);
+            if (string.Format(";{0};", path).IndexOf(";" + binPath + ";", StringComparison.OrdinalIgnoreCase) < 0)
+                Environment.SetEnvironmentVariable("PATH", newValue, EnvironmentVariableTarget.Machine);
         }
         /// <summary>
         /// Location of the bundled archive inside this module's AppFile folder.
