@@ -56,7 +56,7 @@ namespace Toolkit.Tests
             string saveBuild = File.ReadAllText(Path.Combine(solution, "Save.build"));
             Assert.Contains("<nant buildfile=\"Web/Project.build\">", saveBuild);
             Assert.DoesNotContain("Core", saveBuild);
-            Assert.Contains("subst r: " + temp, File.ReadAllText(Path.Combine(solution, "d.bat")));
+            Assert.Contains("subst r: \"" + temp + "\"", File.ReadAllText(Path.Combine(solution, "d.bat")));
 
             string onDrive = Path.Combine(temp, "Sln");
             string zipBat = File.ReadAllText(Path.Combine(onDrive, "00ZipFile.bat"));
@@ -70,6 +70,20 @@ namespace Toolkit.Tests
             Assert.Contains("SolutionPath (解决方案目录): " + solution, restarted);
             Assert.Contains("TempPath (临时目录): " + temp, restarted);
             Assert.Contains("[x] Lib/Added.csproj", restarted);
+        }
+
+        [Fact]
+        public void CreateAgainMapsTheDriveToTheNewTempFolder()
+        {
+            string solution = MakeSolution();
+            string first = Path.Combine(fRoot, "temp");
+            string second = Path.Combine(fRoot, "new temp");
+            Directory.CreateDirectory(first);
+            Directory.CreateDirectory(second);
+
+            HostRunner.Run(0, "BackupSuite", "SolutionPath=" + solution, "TempPath=" + first, "DoCreate");
+            HostRunner.Run(0, "BackupSuite", "TempPath=" + second, "DoCreate");
+            Assert.True(File.Exists(Path.Combine(second, "Sln", "unzip.build")));
         }
 
         [Fact]

@@ -155,8 +155,10 @@ namespace Toolkit.AppBackupSuite
                 );
 
 			// The drive must be mapped before the unzip and batch files are written under r:\,
-			// since localPath points there.
-			DosUtil.Command("subst r: " + TempPath);
+			// since localPath points there. A mapping left from an earlier run is removed first,
+			// and the folder is quoted so a path with spaces stays one argument.
+			DosUtil.Command("subst r: /d");
+			DosUtil.Command("subst r: \"" + TempPath + "\"");
 			T4Util.T4VerifySaveFile(
 				ProjectItem.ASSEMBLY,
 				"UnZipBuild",

@@ -18,11 +18,16 @@ namespace Toolkit.AppBackupSuite
 			process.StartInfo.RedirectStandardError = true;
 			process.StartInfo.CreateNoWindow = true;
 			process.Start();
+			// Both outputs are drained as they come, so a command that writes a lot never blocks
+			// on a full pipe.
+			process.BeginOutputReadLine();
+			process.BeginErrorReadLine();
 			process.StandardInput.WriteLine(str);
 			// Sending exit lets the shell end once the command finishes instead of waiting for
 			// more input.
 			process.StandardInput.WriteLine("exit ");
 			process.WaitForExit();
+			process.Close();
 		}
 	}
 }

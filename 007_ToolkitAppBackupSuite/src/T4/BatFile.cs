@@ -10,13 +10,13 @@ namespace Toolkit.AppBackupSuite.T4
 	public class BatFile : BatFileBase
 	{
 		public virtual string TransformText() {
-			this.Write("subst r: ");
+			this.Write("subst r: \"");
 			// TempPath and SlnName come from the shared T4Global.Parm, which must be set before
 			// TransformText runs or the value is missing or stale.
 			this.Write(this.ToStringHelper.ToStringWithCulture( Toolkit.Suite.Utility.T4Global.Parm.TempPath ));
 			// The del step clears zips left in the solution's folder on r: before NAnt runs
 			// Save.build.
-			this.Write("\r\ndel r:");
+			this.Write("\"\r\ndel r:");
 			// The leading backslash is joined to the name so a null SlnName throws in
 			// ToStringWithCulture instead of writing a bare drive root.
 			this.Write(this.ToStringHelper.ToStringWithCulture( "\\" + Toolkit.Suite.Utility.T4Global.Parm.SlnName ));

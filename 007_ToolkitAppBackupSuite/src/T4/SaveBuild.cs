@@ -37,9 +37,9 @@ namespace Toolkit.AppBackupSuite.T4
                     "://schemas.microsoft.com/developer/msbuild/2003\">\r\n  <property name=\"sln\" value=\"");
             
             #line 6 "SaveBuild.tt"
-            // The solution name is written raw into an attribute value, so quotes, ampersands or
-            // angle brackets in it produce invalid XML.
-            this.Write(this.ToStringHelper.ToStringWithCulture(sln));
+            // Names go into attribute values escaped, so quotes, ampersands or angle brackets in
+            // them keep the XML valid.
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(sln)));
             
             #line default
             #line hidden
@@ -58,14 +58,14 @@ foreach(var p in  proj) {
             #line 9 "SaveBuild.tt"
             // SubDirectory forms a relative path to a Project.build file in that folder. For
             // example, "Web" becomes "Web/Project.build".
-            this.Write(this.ToStringHelper.ToStringWithCulture(p.SubDirectory));
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(p.SubDirectory)));
             
             #line default
             #line hidden
             this.Write("/Project.build\">\r\n      <properties>\r\n        <property name=\"project\" value=\"");
             
             #line 11 "SaveBuild.tt"
-            this.Write(this.ToStringHelper.ToStringWithCulture(p.ProjectName));
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(p.ProjectName)));
             
             #line default
             #line hidden

@@ -32,16 +32,16 @@ namespace Toolkit.AppBackupSuite.T4
             this.Write("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n<project name=\"Simple\" default=\"run\" xmlns:s=\"http" +
                     "://schemas.microsoft.com/developer/msbuild/2003\">\r\n  <target name=\"run\">\r\n    <at" +
                     "trib normal=\"true\">\r\n      <fileset basedir=\"");
-            this.Write(this.ToStringHelper.ToStringWithCulture(solutionPath1));
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(solutionPath1)));
             this.Write("\">\r\n        <include name=\"**/*.*\"/>\r\n      </fileset>\r\n    </attrib>\r\n    <unzip " +
                     "zipfile=\"_Deploy.zip\" todir=\"");
-            this.Write(this.ToStringHelper.ToStringWithCulture(solutionPath1));
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(solutionPath1)));
             this.Write("\\_Deploy\"/>\r\n");
  foreach (dynamic d in projects) {
             this.Write("    <unzip zipfile=\"");
-            this.Write(this.ToStringHelper.ToStringWithCulture(d.ProjectName));
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(d.ProjectName)));
             this.Write(".zip\" todir=\"");
-            this.Write(this.ToStringHelper.ToStringWithCulture(d.Directory));
+            this.Write(this.ToStringHelper.ToStringWithCulture(global::System.Security.SecurityElement.Escape(d.Directory)));
             this.Write("\"/>\r\n");
  } 
             this.Write("  </target>\r\n</project>");
