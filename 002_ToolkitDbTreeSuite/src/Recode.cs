@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using YJC.Toolkit.Data;
 using YJC.Toolkit.Utility;
@@ -8,7 +9,7 @@ namespace Toolkit.DbTreeSuite
     /// <summary>
     /// 树型数据的改写
     /// </summary>
-    public sealed class Recode
+    public sealed class Recode : IDisposable
     {
 
         public Recode(DbTreeSuiteData data)
@@ -122,6 +123,11 @@ namespace Toolkit.DbTreeSuite
                 }
                 return true;
             }
+        }
+
+        public void Dispose()
+        {
+            fContext.Dispose();
         }
 
         private string fHead;

@@ -216,8 +216,8 @@ namespace Toolkit.DbTreeSuite
             // real cause.
             try
             {
-                Recode recode = new Recode(fData);
-                recode.Recoded();
+                using (Recode recode = new Recode(fData))
+                    recode.Recoded();
                 MessageBox.Show("执行成功!", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
             }
             catch
