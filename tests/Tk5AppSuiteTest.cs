@@ -73,8 +73,8 @@ namespace Toolkit.Tests
         [Fact]
         public void InitialsOfMixedText()
         {
-            Assert.Equal("bjA1sh", PinYinUtil1.GetPyHeader("北京A1上海", string.Empty));
-            Assert.Equal("z-g", PinYinUtil1.GetPyHeader("中国", "-"));
+            Assert.Equal("bjA1sh", PinYinUtil.GetPyHeader("北京A1上海", string.Empty));
+            Assert.Equal("z-g", PinYinUtil.GetPyHeader("中国", "-"));
         }
     }
 }

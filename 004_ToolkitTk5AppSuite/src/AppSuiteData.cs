@@ -254,7 +254,7 @@ namespace Toolkit.Tk5AppSuite
 			// Fresh project GUIDs each run; CreateRazorData reads them, so it is only meaningful
 			// after this point.
 			fWebProjectGuid = Guid.NewGuid();
-			fRzaorProjectGuid = Guid.NewGuid();
+			fRazorProjectGuid = Guid.NewGuid();
 			if (!Directory.Exists(SolutionPath))
 				Directory.CreateDirectory(SolutionPath);
 
@@ -340,7 +340,7 @@ namespace Toolkit.Tk5AppSuite
 				{"SubProjectName",SubProjectName},
 				{"ConnectionString",ConnectionString},
 				{"SolutionPath", SolutionPath},
-				{"RazorGuid",fRzaorProjectGuid.ToString("B").ToUpper()},
+				{"RazorGuid",fRazorProjectGuid.ToString("B").ToUpper()},
 				{"WebGuid", fWebProjectGuid.ToString("B").ToUpper()},
 			};
 			return dict;
@@ -355,7 +355,7 @@ namespace Toolkit.Tk5AppSuite
 		private string fSubProjectName;
 		private string fSolutionName;
 		private string fBasePath;
-		private Guid fRzaorProjectGuid;
+		private Guid fRazorProjectGuid;
 		private Guid fWebProjectGuid;
 		#endregion
 	}

@@ -118,7 +118,7 @@ namespace Toolkit.Tk5AppSuite
 							{
 								// Stores upper-case pinyin initials of CODE_NAME; every row of the
 								// table is rewritten.
-								r["CODE_PY"] = PinYinUtil1.GetPyHeader(r["CODE_NAME"].ToString(), string.Empty).ToUpper();
+								r["CODE_PY"] = PinYinUtil.GetPyHeader(r["CODE_NAME"].ToString(), string.Empty).ToUpper();
 							}
 							resol.UpdateDatabase();
 						}
@@ -129,8 +129,7 @@ namespace Toolkit.Tk5AppSuite
 
 		public bool IsItemSelected()
 		{
-			bool result = fList.Any(item => item.IsChecked);
-			return result;
+			return fList.Any(item => item.IsChecked);
 		}
 
 		#region fields

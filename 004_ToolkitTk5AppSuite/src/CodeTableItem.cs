@@ -24,7 +24,7 @@ namespace Toolkit.Tk5AppSuite
 			}
 		}
 
-		#region fileds
+		#region fields
 		private bool fIsChecked;
 		#endregion
 	}

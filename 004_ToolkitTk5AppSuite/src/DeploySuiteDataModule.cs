@@ -39,7 +39,7 @@ namespace Toolkit.Tk5AppSuite
         {
             // The connection string is required even when GenerateDb is off. At least one module
             // must be checked.
-            return StringUtil.IsNotEmpty(new string[] { fData.BaseSolutionPath, fData.ConnectionString })
+            return StringUtil.IsNotEmpty(fData.BaseSolutionPath, fData.ConnectionString)
                 && fData.CurrentZipFiles.FindIndex(p => p.IsChecked) >= 0;
 
         }

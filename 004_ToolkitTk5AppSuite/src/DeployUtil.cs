@@ -29,8 +29,7 @@ namespace Toolkit.Tk5AppSuite
             // Any type other than SqlServer or Oracle passes null dialect and provider to
             // DbContextConfig.Create.
             string dialect = null;
-            string providerName=null; ;
-            string sqlFormat=path;
+            string providerName=null;
             switch (type)
             {
                 case DatabaseType.SqlServer:
@@ -42,7 +41,7 @@ namespace Toolkit.Tk5AppSuite
             using (var dbContext = dbConfig.CreateDbContext())
             {
                 //循环读取所有数据库脚本
-                var files = Directory.GetFiles(sqlFormat, "*.sql");
+                var files = Directory.GetFiles(path, "*.sql");
                 // Scripts run in the order Directory.GetFiles returns them. Each whole UTF-8 file
                 // is one ExecuteNonQuery call. A missing Db folder throws
                 // DirectoryNotFoundException.

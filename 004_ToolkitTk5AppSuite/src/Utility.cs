@@ -93,9 +93,9 @@ namespace Toolkit.Tk5AppSuite
                 // The database may not exist yet, so the check and create run over a connection to
                 // master built from the same string, with only its catalog changed.
                 SqlConnectionStringBuilder master = new SqlConnectionStringBuilder(ConnectionString) { InitialCatalog = "master" };
-                DbContextConfig cfg1 = DbContextConfig.Create(ver, dbType, master.ConnectionString);
+                DbContextConfig masterConfig = DbContextConfig.Create(ver, dbType, master.ConnectionString);
 
-                using (DbContext context1 = cfg1.CreateDbContext())
+                using (DbContext masterContext = masterConfig.CreateDbContext())
                 {
                     string dbName = context.DbConnection.Database ?? string.Empty;
                     // Single quotes are doubled so the name stays one N'' literal.
@@ -103,9 +103,9 @@ namespace Toolkit.Tk5AppSuite
                     // Closing brackets are doubled so the name stays one [] identifier.
                     string create = string.Format(ObjectUtil.SysCulture, "CREATE DATABASE [{0}]", dbName.Replace("]", "]]"));
 
-                    if (DataSetUtil.ExecuteScalar(select, context1).Value<int>() == 0)
+                    if (DataSetUtil.ExecuteScalar(select, masterContext).Value<int>() == 0)
                     {
-                        DataSetUtil.ExecuteNonQuery(create  , context1);
+                        DataSetUtil.ExecuteNonQuery(create  , masterContext);
                     }
                 }
             }

@@ -6,7 +6,7 @@ namespace Toolkit.Tk5AppSuite
 	/// <summary>
 	/// Pinyin initials of Chinese text, from the GB2312 code of each character.
 	/// </summary>
-	static class PinYinUtil1
+	static class PinYinUtil
 	{
 		private static readonly Encoding GB2312 = Encoding.GetEncoding(936);
 
