@@ -28,8 +28,7 @@ namespace Toolkit.AppSuite
 				// The toolkit creator is built first because the version check needs it before the
 				// other creators exist.
 				this.TkCreator = ToolkitCreator.Create(data.ToolkitVer);
-				bool flag = this.TkCreator.IsFitFor(data.StudioVer);
-				if (!flag)
+				if (!this.TkCreator.IsFitFor(data.StudioVer))
 				{
 					var msg = string.Format(ObjectUtil.SysCulture, "选择{0}在对应的{1}下不支持", data.ToolkitVer, data.StudioVer);
 					MessageBox.Show(msg, ERROR_TITLE, MessageBoxButton.OK, MessageBoxImage.Error);
@@ -41,8 +40,7 @@ namespace Toolkit.AppSuite
 
 				// A failed database step lets the user continue. Only an explicit No stops, so
 				// closing the dialog also continues.
-				flag = this.DbCreator.CreateDb(data);
-				if (!flag)
+				if (!this.DbCreator.CreateDb(data))
 				{
 					bool goOn = MessageBox.Show("数据库生成错误，需要继续吗？", ERROR_TITLE, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.No;
 					if (!goOn)
@@ -51,8 +49,7 @@ namespace Toolkit.AppSuite
 					}
 				}
 
-				flag = this.TkCreator.CreateFiles(data);
-				if (!flag)
+				if (!this.TkCreator.CreateFiles(data))
 				{
 					bool goOn = MessageBox.Show("Toolkit文件生成错误，需要继续吗？", ERROR_TITLE, MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.No;
 					if (!goOn)
@@ -63,8 +60,7 @@ namespace Toolkit.AppSuite
 
 				// The solution-file step comes last, so it runs even after the user chose to
 				// continue past earlier failures.
-				flag = this.StudioCreator.CreateFiles(data);
-				if (flag)
+				if (this.StudioCreator.CreateFiles(data))
 				{
 					MessageBox.Show("生成完毕！", "成功", MessageBoxButton.OK, MessageBoxImage.Information);
 				}

@@ -33,8 +33,7 @@ namespace Toolkit.AppSuite
 		/// </summary>
 		protected override void Load(Router router)
 		{
-			SuiteSetting setting = SuiteSetting.Current;
-			this.fData = new AppSuiteData(setting);
+			this.fData = new AppSuiteData(SuiteSetting.Current);
 		}
 
 		[ActionCommand("生成", Message = "生成成功", IconName = "Images/png/006保存.png")]
@@ -51,13 +50,11 @@ namespace Toolkit.AppSuite
 		[Action]
 		private bool CanDoCreate()
 		{
-			bool flag = StringUtil.IsNotEmpty(
+			return StringUtil.IsNotEmpty(
 				this.fData.SolutionName,
 				this.fData.BaseSolutionPath,
 				this.fData.ConnectionString
 			);
-
-			return flag;
 		}
 	}
 }
