@@ -90,14 +90,14 @@ namespace Toolkit.AppBackupSuite
 			// Clearing first means a missing folder or a failed scan leaves an empty list rather
 			// than the previous folder's projects.
 			fBackupProjects.Clear();
-			string[] strs=null;
+			string[] projectFiles=null;
 			if (string.IsNullOrEmpty(fSolutionPath) || !Directory.Exists(fSolutionPath))
 			{
 				return;
 			}
             try
             {
-                strs=Directory.GetFiles(fSolutionPath, "*.csproj", SearchOption.AllDirectories);
+                projectFiles=Directory.GetFiles(fSolutionPath, "*.csproj", SearchOption.AllDirectories);
             }
             catch
             {
@@ -109,9 +109,9 @@ namespace Toolkit.AppBackupSuite
 			// ProjectItem strips this many characters plus one separator, so the path must not end
 			// in a backslash or the first letter of each relative name is lost.
 			var rootLength = fSolutionPath.Length;
-			foreach (var str in strs)
+			foreach (var projectFile in projectFiles)
 			{
-				var item = new ProjectItem(str,rootLength);
+				var item = new ProjectItem(projectFile,rootLength);
 				fBackupProjects.Add(item);
 			}
 			OnPropertyChanged("BackupProjects");
@@ -137,7 +137,7 @@ namespace Toolkit.AppBackupSuite
 				new {
 					Projects=fBackupProjects.ToList().FindAll(item => item.IsChecked),
 					SlnName = fSlnName
-				} as dynamic,
+				},
 				Path.Combine(SolutionPath, "Save.build"),
 				ProjectItem.T4_NAMESPACE,
 				Encoding.UTF8);
@@ -148,7 +148,7 @@ namespace Toolkit.AppBackupSuite
 				new {
                 	TempPath=TempPath,
                 	SlnName=fSlnName
-                } as dynamic,
+                },
                 Path.Combine(SolutionPath,"d.bat"),
                 ProjectItem.T4_NAMESPACE,
                 null
@@ -165,21 +165,21 @@ namespace Toolkit.AppBackupSuite
 				new {
 					Projects=fBackupProjects.ToList().FindAll(item => item.IsChecked),
 					SolutionPath=SolutionPath
-				} as dynamic,
+				},
                 Path.Combine(localPath,"unzip.build"),
                 ProjectItem.T4_NAMESPACE,
 				Encoding.UTF8);
             // Takes the drive letter before the first colon; a path without a colon makes IndexOf
             // return -1 and Substring throw.
-            var path = fSolutionPath.Substring(0, fSolutionPath.IndexOf(':'));
+            var drive = fSolutionPath.Substring(0, fSolutionPath.IndexOf(':'));
             T4Util.T4VerifySaveFile(
                 ProjectItem.ASSEMBLY,
                 "ZipFileBat",
                 new
                 {
                     slnPath=fSolutionPath,
-                    driver=path
-                } as dynamic,
+                    driver=drive
+                },
                Path.Combine(localPath,"00ZipFile.bat"),
                 ProjectItem.T4_NAMESPACE,
                 null

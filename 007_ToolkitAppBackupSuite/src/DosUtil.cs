@@ -8,7 +8,7 @@ namespace Toolkit.AppBackupSuite
 		/// Runs the text through a hidden cmd shell and waits for it, so the caller can rely on what
 		/// the command did.
 		/// </summary>
-		public static void Command(string str)
+		public static void Command(string command)
 		{
 			Process process = new Process();
 			process.StartInfo.FileName = "cmd ";
@@ -22,7 +22,7 @@ namespace Toolkit.AppBackupSuite
 			// on a full pipe.
 			process.BeginOutputReadLine();
 			process.BeginErrorReadLine();
-			process.StandardInput.WriteLine(str);
+			process.StandardInput.WriteLine(command);
 			// Sending exit lets the shell end once the command finishes instead of waiting for
 			// more input.
 			process.StandardInput.WriteLine("exit ");
