@@ -15,12 +15,12 @@ namespace Toolkit.Tk55Suite
         string fMessage = "将Toolkit5.5的ItemTemplate和ProjectTemplate部署到对应的Visual Studio中。这样在Visual Studio开发中，可以减少配置，提高效率";
         public VSTemplateSuiteData()
         {
-            String f = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            String f2019 = Path.Combine(f,"Visual Studio 2019");
+            String myDoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            String vs2019 = Path.Combine(myDoc,"Visual Studio 2019");
             // The box starts ticked only when a "Visual Studio 2019" folder exists under the
             // user's Personal (Documents) folder; a missing folder leaves it unticked but still
             // user-selectable.
-            fVS2019 = Directory.Exists(f2019);
+            fVS2019 = Directory.Exists(vs2019);
         }
         [FieldLayout(FieldLayout.Vertical)]
         [Description("说明")]

@@ -40,8 +40,8 @@ namespace Toolkit.DbTreeSuite
                 // value are never visited.
                 IParamBuilder builder = SqlParamBuilder.CreateSingleSql(fContext, fieldInfo, "=", "-1");
                 solver.Select(builder);
-                int k = resultSet.Tables[0].Rows.Count;
-                for (int i = 0; i < k; i++)
+                int rowCount = resultSet.Tables[0].Rows.Count;
+                for (int i = 0; i < rowCount; i++)
                 {
                     // Each level adds three digits taken from the row's position in the select
                     // result, so a tree of more than 1000 siblings breaks the fixed width; for
@@ -83,8 +83,8 @@ namespace Toolkit.DbTreeSuite
                 IFieldInfo fieldInfo = solver.GetFieldInfo(fParentId);
                 IParamBuilder builder = SqlParamBuilder.CreateSingleSql(fContext, fieldInfo, "=", idValue);
                 solver.Select(builder);
-                int k = resultSet.Tables[0].Rows.Count;
-                for (int i = 0; i < k; i++)
+                int rowCount = resultSet.Tables[0].Rows.Count;
+                for (int i = 0; i < rowCount; i++)
                 {
                     fHead = i.ToString().PadLeft(3, '0');
                     // The layer code grows three characters per level, so the column must be wide

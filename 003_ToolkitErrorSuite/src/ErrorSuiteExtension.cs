@@ -36,16 +36,16 @@ namespace Toolkit.ErrorSuite
         {
             try
             {
-                using (System.Diagnostics.Process myprocess = new System.Diagnostics.Process())
+                using (System.Diagnostics.Process process = new System.Diagnostics.Process())
                 {
-                    myprocess.StartInfo.FileName = "notepad.exe";
+                    process.StartInfo.FileName = "notepad.exe";
                     // Quotes are stripped and the path is wrapped in quotes so spaces stay one
                     // argument; null becomes an empty argument.
-                    myprocess.StartInfo.Arguments = "\"" + (fileName ?? string.Empty).Replace("\"", string.Empty) + "\"";
-                    myprocess.StartInfo.Verb = "open";
-                    myprocess.StartInfo.UseShellExecute = true;
+                    process.StartInfo.Arguments = "\"" + (fileName ?? string.Empty).Replace("\"", string.Empty) + "\"";
+                    process.StartInfo.Verb = "open";
+                    process.StartInfo.UseShellExecute = true;
                     // Any launch failure is swallowed so the tool keeps running.
-                    myprocess.Start();
+                    process.Start();
                 }
             }
             catch

@@ -80,7 +80,7 @@ namespace Toolkit.ErrorSuite
         /// </summary>
         public void GetErrorMsg(bool isTk2Error)
         {
-            foreach (var error in Generate())
+            foreach (var file in Generate())
             {
                 try
                 {
@@ -95,7 +95,7 @@ namespace Toolkit.ErrorSuite
                     }
                     // LoadFromFile calls OnReadXml, which fills the display fields before the item
                     // is listed.
-                    configXml.LoadFromFile(error);
+                    configXml.LoadFromFile(file);
                     fErrorList.Add(configXml);
                 }
                 catch

@@ -112,10 +112,9 @@ namespace Toolkit.WebtestSuite
             // An HTTP error status throws here, so Result keeps the text from the previous test.
             System.Net.WebResponse response = request.GetResponse();
             
-            Stream responseStream = response.GetResponseStream();
-            using( Stream responseStream1 = responseStream )
+            using( Stream responseStream = response.GetResponseStream() )
             {
-                using( var reader = new StreamReader( responseStream1 ) )
+                using( var reader = new StreamReader( responseStream ) )
                 {
                     // Reads with StreamReader's default UTF-8 decoding, without looking at the
                     // charset the response declares.
